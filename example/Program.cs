@@ -1,6 +1,7 @@
 // The start: does Unity's part for the game's scripts. It lays out the game screen as the scene would hold
 // it, calls Start on every behaviour, then takes the user's actions from standard input, one a line:
-// "<object> <member> [argument]". After each line one second of frames passes, and the screen is printed.
+// "<object> <member> [argument...]", an argument a parameter. After each line one second of frames
+// passes, and the screen is printed.
 // At the end of input the preferences are saved, as Unity saves them on quit.
 using System;
 using System.Collections.Generic;
@@ -99,35 +100,36 @@ public static class Program {
 	/// second of frames pass. An empty line only lets time pass.
 	/// </summary>
 	public static void Act(string line){
-		string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if(words.Length > 0)
-			Call(words[0], words.ElementAtOrDefault(1), words.ElementAtOrDefault(2));
+			Call(words[0], words.ElementAtOrDefault(1), words.Skip(2).ToArray());
 		Time.deltaTime = 1f / 60;
 		for(int frame = 0;frame < 60;frame++)
 			Send("Update");
 	}
 
-	private static void Call(string objectName, string memberName, string argument){
+	private static void Call(string objectName, string memberName, string[] arguments){
 		GameObject target = Find(objectName);
 		if(target == null){
 			Console.WriteLine("no object " + objectName);
 			return;
 		}
+		Func<Type, int, object> value = (type, num) => Convert.ChangeType(arguments.ElementAtOrDefault(num), type, CultureInfo.InvariantCulture);
 		foreach(Component component in target.GetComponents<Component>()){
 			MemberInfo member = component.GetType().GetMember(memberName ?? string.Empty).FirstOrDefault();
 			try {
 				if(member is MethodInfo method){
-					object result = method.Invoke(component, method.GetParameters().Select(p => Convert.ChangeType(argument, p.ParameterType, CultureInfo.InvariantCulture)).ToArray());
+					object result = method.Invoke(component, method.GetParameters().Select((p, num) => value(p.ParameterType, num)).ToArray());
 					if(method.ReturnType != typeof(void))
 						Console.WriteLine(result);
 					return;
 				}
 				if(member is FieldInfo field){
-					field.SetValue(component, Convert.ChangeType(argument, field.FieldType, CultureInfo.InvariantCulture));
+					field.SetValue(component, value(field.FieldType, 0));
 					return;
 				}
 				if(member is PropertyInfo property){
-					property.SetValue(component, Convert.ChangeType(argument, property.PropertyType, CultureInfo.InvariantCulture));
+					property.SetValue(component, value(property.PropertyType, 0));
 					return;
 				}
 			} catch(Exception error){
