@@ -20,20 +20,10 @@ public class MysteryManager : MonoBehaviour {
 	}
 
 	public bool isZoom_Door_00 (string itemName){
-		bool isTar = false;
-		if(itemName == "Item_DoorKey_00")
-		{
-			isTar = true;
-		}
-		return isTar;
+		return itemName == "Item_DoorKey_00";
 	}
 
 	public bool isZoom_Machine_00_Shine (string itemName){
-		bool isTar = false;
-		if(itemName == "Item_Mugcup_01")
-		{
-			isTar = true;
-		}
-		return isTar;
+		return itemName == "Item_Mugcup_01";
 	}
 }
