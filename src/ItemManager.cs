@@ -516,12 +516,12 @@ public class ItemManager : MonoBehaviour {
 	/// 順番通りに合っているか調べる
 	/// </summary>
 	private bool checkArrayNum(int[] checkTarArray,int[] checkAnsArray){
-		int getTargetNeed = 0;
+		int ansIndex = 0;
 		bool sameNumCheck = true;
 		foreach(int i in checkTarArray){
-			if(i != checkAnsArray[getTargetNeed])
+			if(i != checkAnsArray[ansIndex])
 				sameNumCheck = false;
-			getTargetNeed++;
+			ansIndex++;
 		}
 		return sameNumCheck;
 	}
